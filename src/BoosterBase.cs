@@ -87,7 +87,6 @@ public class BoosterBase : MonoBehaviour
     public void SetBBKind(int kind)
     {
         SetMeshObject(kind, true);
-        currentKind = kind;
 
         if (base1 != null && (currentKind != kind))
         {
@@ -163,6 +162,7 @@ public class BoosterBase : MonoBehaviour
                     }
             }
         }
+        currentKind = kind;
     }
 
     public void SetMeshObject(int index, bool enable)

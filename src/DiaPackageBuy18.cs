@@ -105,6 +105,7 @@ public class DiaPackageBuy18 : MonoBehaviour {
 
 	public void BuyDia(onComplete_Delegate onDelegate)
 	{
+		DiaPackageBuy18.onDelegate = onDelegate;
 		Manager360.instance.DoSdkPay ("4");
 	}
 

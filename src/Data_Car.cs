@@ -1,0 +1,6 @@
+/// <summary>
+/// A row of the car table.
+/// </summary>
+public class Data_Car {
+	public int ID;
+}

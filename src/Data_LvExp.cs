@@ -1,0 +1,7 @@
+/// <summary>
+/// A row of the level table: the exp that reaching Level takes.
+/// </summary>
+public class Data_LvExp {
+	public int Level;
+	public int Exp;
+}
