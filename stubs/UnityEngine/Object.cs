@@ -42,11 +42,19 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		/// <summary>The live components of that type on active objects.</summary>
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>();
 			foreach (GameObject go in Engine.objects.ToArray())
-				if (go.active)
+				if (go && go.active)
 					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c)) return c;
-			return null;
+						if (type.IsInstanceOfType(c)) found.Add(c);
+			return found.ToArray();
 		}
 
 		public static Object Instantiate(Object original)
