@@ -40,19 +40,14 @@ public class BaiduManager : MonoBehaviour {
 
 	public void Pay_Result(string result)
 	{
-		onComplete_BaiduDelegate callback = onComplete;
-		onComplete = null;
-		if (callback == null)
-			return;
-
 		if (result == buyItemID.ToString())
 		{
 			PlayerData.instance.myInfo.cash += DataManager.instance.GetGameItem(buyItemID).Add_Count;
-			callback(true);
+			onComplete(true);
 		}
 		else
 		{
-			callback(false);
+			onComplete(false);
 		}
 	}
 
