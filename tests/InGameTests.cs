@@ -97,7 +97,8 @@ public class InGameTests {
 		FeverGaugeEffect gauge = ui.feverGauge;
 		gauge.SetFeverGauge(3f, 5f);
 		gauge.Damaged(1f, 5f);
-		Assert.Equal(new[] { 0.4f, 0.6f }, new[] { gauge.Fever_Yellow.Value, gauge.Fever_Red.Value }, new ApproxComparer());
+		Assert.Equal(0.4f, gauge.Fever_Yellow.Value, 3);
+		Assert.Equal(0.6f, gauge.Fever_Red.Value, 3);
 		Scenes.Wait(2f);
 		Assert.Equal(0.4f, gauge.Fever_Red.Value, 3);
 
@@ -147,9 +148,4 @@ public class InGameTests {
 		Assert.Equal(0.5f, item.Background.Color.r);
 		Assert.False(item.Complete.gameObject.active);
 	}
-}
-
-class ApproxComparer : System.Collections.Generic.IEqualityComparer<float> {
-	public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
-	public int GetHashCode(float f) { return 0; }
 }
