@@ -94,6 +94,8 @@ public class ResultWindow : MonoBehaviour
             {
                 SetText(eResultText.eResultText_Level, (int)PlayerData.instance.myInfo.level);
                 ExpBar.Value = 1;
+                if (ObjResult.transform.localPosition.x < 0.1f)
+                    state = Act.Act_PopupWait;
             }
         }
         else if (state == Act.Act_LevelUp)
@@ -353,7 +355,7 @@ public class ResultWindow : MonoBehaviour
         PlayerData.instance.myInfo.exp = 0;
         SetText(ResultWindow.eResultText.eResultText_Level, (int)PlayerData.instance.myInfo.level);
 
-        state = Act.Act_LevelUp;
+        state = PlayerData.instance.myInfo.level < DataManager.instance.DT_LvExp.Count ? Act.Act_LevelUp : Act.Act_PopupWait;
     }
 
     void BtnInputDelegate(ref POINTER_INFO ptr)

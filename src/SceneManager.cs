@@ -59,6 +59,7 @@ public class SceneManager : MonoBehaviour {
 		resultWindow.SetText(ResultWindow.eResultText.eResultText_HighScore, info.bestScore);
 		resultWindow.SetText(ResultWindow.eResultText.eResultText_Gold, inGameUI.coin);
 		resultWindow.SetText(ResultWindow.eResultText.eResultText_PlayTime, (int)(playTime * 1000f));
+		resultWindow.SetText(ResultWindow.eResultText.eResultText_Level, (int)info.level);
 
 		SaveDataManager.SavePlayerInfo(info);
 		resultWindow.ActStart();
@@ -73,7 +74,7 @@ public class SceneManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the run. The first run is the in-game tutorial, which is done from here on.
+	/// Clears the run. The first run is the in-game tutorial, which is done from here on: saved.
 	/// </summary>
 	public void Reset(bool start)
 	{
@@ -85,6 +86,7 @@ public class SceneManager : MonoBehaviour {
 		inGameUI.coin = 0;
 
 		PlayerData.instance.myInfo.tt_InGame[0] = true;
+		SaveDataManager.SavePlayerInfo(PlayerData.instance.myInfo);
 	}
 
 	public void RetryGame()

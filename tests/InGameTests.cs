@@ -73,18 +73,20 @@ public class InGameTests {
 		Game.Race();
 		Player player = SceneManager.instance.playerC;
 		FeverBackground fever = SceneManager.instance.feverBackground;
-		float speed = player.currentSpeed;
+		Assert.Equal(300f, player.currentSpeed);
 		fever.FeverStart(2f);
+		player.UseFever();
 		Assert.True(player.fever);
-		Assert.Equal(speed * 2f, player.currentSpeed);
+		Assert.Equal(600f, player.currentSpeed);
 		Assert.Equal(300f, fever.transform.localPosition.z);
 		Scenes.Wait(0.5f);
 		Assert.InRange(fever.transform.localPosition.z, 260f, 280f);
 		Scenes.Wait(1f);
-		Assert.Equal(speed, player.currentSpeed);
+		Assert.Equal(300f, player.currentSpeed);
 		SceneManager.instance.FeverEnd();
 		Scenes.Wait(0.2f);
 		Assert.False(player.fever);
+		Assert.Equal(300f, player.currentSpeed);
 		Assert.Equal(30f, player.boosterC.boosterBase.base1.GetComponent<ParticleEmitter>().minSize);
 	}
 

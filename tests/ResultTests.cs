@@ -40,7 +40,7 @@ public class ResultTests {
 		SceneManager.instance.playTime = 90f;
 		SceneManager.instance.ViewFinish();
 		ResultWindow result = SceneManager.instance.resultWindow;
-		Assert.Equal(new[] { "35,000", "35,000", "120", "01:30:00" }, new[] { result.text[9].Text, result.text[8].Text, result.text[10].Text, result.text[11].Text });
+		Assert.Equal(new[] { "35,000", "35,000", "120", "01:30:00", "LV.1" }, new[] { result.text[9].Text, result.text[8].Text, result.text[10].Text, result.text[11].Text, result.text[12].Text });
 		Assert.True(result.bestScore.gameObject.active);
 		Assert.Equal(new[] { 35000f, 120f }, new[] { Game.Saved.bestScore, Game.Saved.money });
 		Assert.Equal(2, result.Title.TitleIcon.frame);
@@ -60,6 +60,22 @@ public class ResultTests {
 		Game.Tap("ResultWindow/ObjResult/BtnReady");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.NotNull(WindowManager.instance);
+
+		// At the top of the level table, on the first run (the tutorial).
+		foreach (float level in new[] { 19f, 20f })
+		{
+			info = Game.Race();
+			info.level = level;
+			info.exp = 1140f;
+			SceneManager.instance.ViewFinish();
+			Scenes.Wait(1f);
+			if (level == 19f)
+				Game.Tap("LevelUp/BtnOK");
+			Scenes.Wait(0.1f);
+			Assert.Equal(new[] { "LV.20", "20" }, new[] { SceneManager.instance.resultWindow.text[12].Text, info.level.ToString() });
+			Game.Tap("ResultWindow/ObjResult/BtnReady");
+			Assert.True(Game.Saved.tt_InGame[0]);
+		}
 	}
 
 	[Fact]
