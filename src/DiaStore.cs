@@ -58,6 +58,8 @@ public class DiaStore : MonoBehaviour {
 		BaiduManager.instance.OnBuyItem(102 + buyIndex, delegate(bool ret) {
 			if(ret)
 			{
+				PlayerData.instance.myInfo.bBoughtDia = true;
+				SaveDataManager.SavePlayerInfo(PlayerData.instance.myInfo);
 				WindowManager.instance.WndTop.textDia.Text = ((int)PlayerData.instance.myInfo.cash).ToString();
 				PopupWindow.Instance.MessagePopup_Small.Show(MessagePopup_s.MessageType.BuySuccess);
 			}

@@ -74,7 +74,7 @@ public class SceneManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the run. The first run is the in-game tutorial, which is done from here on: saved.
+	/// Clears the run. The first run is the in-game tutorial, which is done from here on.
 	/// </summary>
 	public void Reset(bool start)
 	{

@@ -11,6 +11,13 @@ public class TopWindow : MonoBehaviour {
 	public SpriteText	textOil;
 	public UIButton		BtnPackage;
 
+	// Use this for initialization
+	void Start () {
+		textDia.Text = ((int)PlayerData.instance.myInfo.cash).ToString();
+		textGold.Text = ((int)PlayerData.instance.myInfo.money).ToString();
+		UpdateOilUI();
+	}
+
 	public void OnClickDia()
 	{
 		DiaStore.instance.Show();
@@ -23,7 +30,8 @@ public class TopWindow : MonoBehaviour {
 
 	/// <summary>
 	/// Below the cap, the time left until the next oil, 7 minutes after oilTime; 00:00 once that has
-	/// passed. At or above the cap the label is cleared.
+	/// passed. At or above the cap the label is cleared. oilTime is read in the culture it was
+	/// written in.
 	/// </summary>
 	public void UpdateOilUI()
 	{
@@ -36,7 +44,7 @@ public class TopWindow : MonoBehaviour {
 
 		TimeSpan remain = TimeSpan.Zero;
 		DateTime oilTime;
-		if (DateTime.TryParseExact(info.oilTime, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out oilTime)
+		if (DateTime.TryParseExact(info.oilTime, "MM/dd/yyyy HH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out oilTime)
 			&& oilTime.AddMinutes(7) > DateTime.Now)
 			remain = oilTime.AddMinutes(7) - DateTime.Now;
 

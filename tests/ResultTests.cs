@@ -87,9 +87,11 @@ public class ResultTests {
 		Assert.Contains("scene InGame, time scale 1", output);
 		Assert.InRange(SceneManager.instance.playTime, 0.9f, 1.1f);
 
+		PlayerData.instance.myInfo = new PlayerInfo { cash = 7f, money = 9f };
 		Console.SetIn(new StringReader("tap MessagePopup_NotEnoughGold/BtnOK\nlook\n"));
 		output = Game.Output(() => Program.Main(new string[0]));
 		Assert.Contains("scene MainMenu", output);
+		Assert.Contains("WndTop/TextDia: \"7\"\nWindowManager/WndTop/TextGold: \"9\"", output);
 		Assert.Contains("StoreWindow/BtnClose (button)", output);
 	}
 }

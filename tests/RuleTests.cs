@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -148,8 +149,9 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void TheOilTimerCountsDownSevenMinutesBelowTheCap()
+	public void TheOilTimerCountsDownSevenMinutesBelowTheCapInThePhonesCulture()
 	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		PlayerInfo info = Game.Load("MainMenu");
 		TopWindow top = WindowManager.instance.WndTop;
 		info.oil = 4f;
@@ -162,5 +164,6 @@ public class RuleTests {
 		info.oil = 5f;
 		top.UpdateOilUI();
 		Assert.Equal(string.Empty, top.textOil.Text);
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 	}
 }

@@ -61,12 +61,13 @@ public class StoreTests {
 	[Fact]
 	public void Manager360_PaysThroughThe360SdkAndHandsEachResultOn()
 	{
-		PlayerInfo info = Game.Load("MainMenu");
+		Game.Load("MainMenu");
 		string output = Game.Output(() => Game.Tap("DiaStore/BtnBuy2"));
 		Assert.Contains("doSdkPay(True, True, YOUR_APP_ID_7632)", output);
 		Manager360.instance.Pay_Result("YOUR_APP_ID_7632");
 		BaiduManager.instance.Pay_Result("104");
-		Assert.Equal(120f, info.cash);
+		Assert.Equal(120f, Game.Saved.cash);
+		Assert.True(Game.Saved.bBoughtDia);
 		Assert.Equal("120", WindowManager.instance.WndTop.textDia.Text);
 
 		Manager360.instance.Pay_Result("YOUR_APP_ID_7636");
