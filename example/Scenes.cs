@@ -310,11 +310,18 @@ public static class Scenes {
 		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 	}
 
-	/// <summary>PRESS then TAP on the active button whose path is NAME or ends in /NAME, then a frame.</summary>
+	/// <summary>Whether a control lies on screen: popups are parked 1000 or more off it.</summary>
+	static bool OnScreen(Component c)
+	{
+		Vector3 p = c.transform.position;
+		return Math.Abs(p.x) < 1000f && Math.Abs(p.y) < 1000f;
+	}
+
+	/// <summary>PRESS then TAP on the active button on screen whose path is NAME or ends in /NAME, then a frame.</summary>
 	public static bool Tap(string name)
 	{
 		UIButton button = UnityEngine.Object.FindObjectsOfType(typeof(UIButton)).Cast<UIButton>()
-			.FirstOrDefault(b => PathOf(b.transform) == name || PathOf(b.transform).EndsWith("/" + name));
+			.FirstOrDefault(b => OnScreen(b) && (PathOf(b.transform) == name || PathOf(b.transform).EndsWith("/" + name)));
 		if (button == null)
 			return false;
 		button.OnInput(POINTER_INFO.INPUT_EVENT.PRESS);
@@ -335,8 +342,7 @@ public static class Scenes {
 		StringBuilder screen = new StringBuilder("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale + "\n");
 		foreach (MonoBehaviour c in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>())
 		{
-			Vector3 p = c.transform.position;
-			if (Math.Abs(p.x) >= 1000f || Math.Abs(p.y) >= 1000f)
+			if (!OnScreen(c))
 				continue;
 			if (c is SpriteText)
 				screen.AppendLine(PathOf(c.transform) + ": \"" + ((SpriteText)c).Text + "\"");

@@ -88,9 +88,10 @@ public class ResultTests {
 		Assert.InRange(SceneManager.instance.playTime, 0.9f, 1.1f);
 
 		PlayerData.instance.myInfo = new PlayerInfo { cash = 7f, money = 9f };
-		Console.SetIn(new StringReader("tap MessagePopup_NotEnoughGold/BtnOK\nlook\n"));
+		Console.SetIn(new StringReader("tap MessagePopup_NotEnoughGold/BtnOK\ntap BtnGold\nlook\n"));
 		output = Game.Output(() => Program.Main(new string[0]));
 		Assert.Contains("scene MainMenu", output);
+		Assert.Contains("no active button MessagePopup_NotEnoughGold/BtnOK", output);
 		Assert.Contains("WndTop/TextDia: \"7\"\nWindowManager/WndTop/TextGold: \"9\"", output);
 		Assert.Contains("StoreWindow/BtnClose (button)", output);
 	}

@@ -62,6 +62,7 @@ public class StoreTests {
 	public void Manager360_PaysThroughThe360SdkAndHandsEachResultOn()
 	{
 		Game.Load("MainMenu");
+		Game.Tap("WndTop/BtnDia");
 		string output = Game.Output(() => Game.Tap("DiaStore/BtnBuy2"));
 		Assert.Contains("doSdkPay(True, True, YOUR_APP_ID_7632)", output);
 		Manager360.instance.Pay_Result("YOUR_APP_ID_7632");
