@@ -151,6 +151,7 @@ public class RuleTests {
 	[Fact]
 	public void TheOilTimerCountsDownSevenMinutesBelowTheCapInThePhonesCulture()
 	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		PlayerInfo info = Game.Load("MainMenu");
 		TopWindow top = WindowManager.instance.WndTop;
@@ -164,6 +165,6 @@ public class RuleTests {
 		info.oil = 5f;
 		top.UpdateOilUI();
 		Assert.Equal(string.Empty, top.textOil.Text);
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = culture;
 	}
 }
