@@ -132,14 +132,17 @@ public class DiaPackageBuy18 : MonoBehaviour {
 				gameObject.SetActiveRecursively(false);
 
 
-				// Outside MainMenu, time resumes after a purchase only when freePass is set. In
-				// MainMenu it always resumes below.
+				// Outside MainMenu, time resumes through onDelegate, and here too when freePass is
+				// set. In MainMenu it always resumes below.
 				if(BaiduManager.instance.freePass)
 				{
 					Time.timeScale = 1.0f;
 				}
 			}else{
 				gameObject.SetActiveRecursively(false);
+				if( Application.loadedLevelName != "MainMenu" ) {
+					ingameUI.PaymentResult();
+				}
 			}
 
 			if( Application.loadedLevelName == "MainMenu" ) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Offer shown at the continue point. A successful purchase and a close both end in
+/// Offer shown at the continue point. A purchase, paid or not, and a close all end in
 /// SceneManager.ViewFinish.
 /// </summary>
 public class DiaPackageBuy18Continue : MonoBehaviour {
@@ -48,6 +48,8 @@ public class DiaPackageBuy18Continue : MonoBehaviour {
 				SceneManager.instance.ViewFinish();
 			}else{
 				gameObject.SetActiveRecursively(false);
+
+				SceneManager.instance.ViewFinish();
 			}
 		});
 	}

@@ -83,7 +83,7 @@ public class ImageNumber : MonoBehaviour {
 
             spr.transform.parent = this.gameObject.transform;
 
-            if (conImage.Count == 11) //자릿수가 11개이일때 
+            if (i == str.Length - 1 && str.Length == 11) //자릿수가 11개이일때 
             {
                 conImage[0].transform.localScale = new Vector3(size, size, 1.0f);
                 conImage[1].transform.localScale = new Vector3(size, size, 1.0f);
@@ -97,7 +97,7 @@ public class ImageNumber : MonoBehaviour {
                 conImage[3].transform.localScale = new Vector3(size / 2.4f, size / 2.4f, 1.0f);
                 conImage[7].transform.localScale = new Vector3(size / 2.4f, size / 2.4f, 1.0f);
             }
-            else if (conImage.Count == 10) //자릿수가 10개 일때 
+            else if (i == str.Length - 1 && str.Length == 10) //자릿수가 10개 일때 
             {
                 conImage[0].transform.localScale = new Vector3(size, size, 1.0f);
                 conImage[1].transform.localScale = new Vector3(size, size, 1.0f);
@@ -111,7 +111,7 @@ public class ImageNumber : MonoBehaviour {
                 conImage[2].transform.localScale = new Vector3(size / 2.4f, size / 2.4f, 1.0f);
                 conImage[6].transform.localScale = new Vector3(size / 2.4f, size / 2.4f, 1.0f);
             }
-            else if (conImage.Count == 9) //자릿수가 9개 일때 
+            else if (i == str.Length - 1 && str.Length == 9) //자릿수가 9개 일때 
             {
                 conImage[0].transform.localScale = new Vector3(size, size, 1.0f);
                 conImage[1].transform.localScale = new Vector3(size / 2.4f, size / 2.4f, 1.0f);
@@ -121,7 +121,7 @@ public class ImageNumber : MonoBehaviour {
                 conImage[7].transform.localScale = new Vector3(size, size, 1.0f);
                 conImage[8].transform.localScale = new Vector3(size, size, 1.0f);
             }
-            else if (conImage.Count == 7) //자릿수가 7개 일때 
+            else if (i == str.Length - 1 && str.Length == 7) //자릿수가 7개 일때 
             {
                 conImage[0].transform.localScale = new Vector3(size, size, 1.0f);
                 conImage[1].transform.localScale = new Vector3(size, size, 1.0f);

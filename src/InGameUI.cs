@@ -35,7 +35,7 @@ public class InGameUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After an in-game purchase: time resumes, and the run starts where it hadn't.
+	/// After an in-game purchase, paid or not: time resumes, and the run starts where it hadn't.
 	/// </summary>
 	public void PaymentResult()
 	{

@@ -271,14 +271,16 @@ public class TitleListItem : MonoBehaviour {
 			break;
 			
 		}
-		// Unlike OnEnable, only Background is recoloured here. Select keeps its current colour.
+		// As in OnEnable, the equipped row is drawn at full colour with Select visible.
 		if( (int)PlayerData.instance.myInfo.myTitle == data.ID + 1)
 		{
 			Background.Color = new UnityEngine.Color(1.0f, 1.0f, 1.0f, 1.0f);
+			Select.Color = new UnityEngine.Color(1.0f, 1.0f, 1.0f, 1.0f);
 		}
 		else
 		{
 			Background.Color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1.0f);
+			Select.Color = new UnityEngine.Color(1.0f, 1.0f, 1.0f, 0.0f);
 		}
 
 		// -1 means not completed and 0 means completed. Any other value leaves bComplete and the

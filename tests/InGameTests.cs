@@ -129,6 +129,12 @@ public class InGameTests {
 		number.option = ImageNumber.Option.Time;
 		number.Number = 83450;
 		Assert.Equal(new[] { 0, 1, 10, 2, 3, 10, 4, 5 }, number.conImage.Select(s => s.frame));
+
+		number.option = ImageNumber.Option.Comma;
+		number.Number = 999999999;
+		number.Number = 1234567;
+		float small = 1f / 2.4f;
+		Assert.Equal(new[] { 1f, small, 1f, 1f, 1f, small, 1f, 1f, 1f }, number.conImage.Take(9).Select(s => s.transform.localScale.x));
 	}
 
 	[Fact]

@@ -19,7 +19,7 @@ public class StoreTests {
 	}
 
 	[Fact]
-	public void DiaPackageBuy18_APaidPackageInTheRaceStartsTheRun()
+	public void DiaPackageBuy18_APaidOrFailedPackageInTheRaceStartsTheRun()
 	{
 		PlayerInfo info = Game.Load("InGame");
 		DiaPackageBuy18 popup = Game.Find<DiaPackageBuy18>();
@@ -30,6 +30,14 @@ public class StoreTests {
 		Assert.Equal(180f, info.cash);
 		Assert.True(Game.Saved.bBoughtDia);
 		Assert.False(popup.gameObject.active);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(SceneManager.instance.gameStart);
+
+		info = Game.Load("InGame");
+		Game.Tap("DiaPackageBuy18/BtnBuy");
+		Manager360.instance.Pay_Result("YOUR_APP_ID_7634");
+		BaiduManager.instance.Pay_Result("0");
+		Assert.Equal(0f, info.cash);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(SceneManager.instance.gameStart);
 	}
@@ -87,10 +95,16 @@ public class StoreTests {
 	}
 
 	[Fact]
-	public void DiaPackageBuy18Continue_ClosingOrPayingEndsTheRun()
+	public void DiaPackageBuy18Continue_ClosingFailingOrPayingEndsTheRun()
 	{
 		DiaPackageBuy18Continue offer = RaceToTheContinueOffer();
 		Game.Tap("DiaPackageBuy18Continue/BtnClose");
+		Assert.False(offer.gameObject.active);
+		Assert.True(SceneManager.instance.gameEnd);
+
+		offer = RaceToTheContinueOffer();
+		Game.Tap("DiaPackageBuy18Continue/BtnBuy");
+		BaiduManager.instance.Pay_Result("0");
 		Assert.False(offer.gameObject.active);
 		Assert.True(SceneManager.instance.gameEnd);
 
