@@ -26,7 +26,7 @@ public class MagnetItem : MonoBehaviour
 					
 					if(hitTrigger)
 					{
-						if(hitTrigger.type == 0 || hitTrigger.type == TriggerType.Coin1 || hitTrigger.type == TriggerType.Coin10)
+						if(hitTrigger.type == TriggerType.BoosterItem || hitTrigger.type == TriggerType.Coin1 || hitTrigger.type == TriggerType.Coin10)
 						{
 							Vector3 wantPos = this.transform.position;
 
@@ -57,9 +57,9 @@ public class MagnetItem : MonoBehaviour
 			
 			if(hitTrigger)
 			{
-				if(hitTrigger.type == 0 || hitTrigger.type == TriggerType.Coin1 || hitTrigger.type == TriggerType.Coin10)
+				if(hitTrigger.type == TriggerType.BoosterItem || hitTrigger.type == TriggerType.Coin1 || hitTrigger.type == TriggerType.Coin10)
 				{
-					if(hitTrigger.type == 0)
+					if(hitTrigger.type == TriggerType.BoosterItem)
 					{
 						SoundManager.instance.PlaySFX("get_item_coin");
 						SceneManager.instance.inGameUI.GetBoosterItem();
