@@ -39,7 +39,6 @@ public class MessagePopup_Title : MonoBehaviour {
 		
 		int type = data.Add_Type;
 		int type2 = data.Add_Type2;
-		int type3 = data.Add_Reward;
 		
 		transform.localPosition = new Vector3(0f, 0f, 0f);
 		

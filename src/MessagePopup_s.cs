@@ -53,7 +53,7 @@ public class MessagePopup_s : MonoBehaviour {
 	
 	public void Show(MessageType type, float end = 1f)
 	{
-		fEndTime = (float)end;
+		fEndTime = end;
 		
 		transform.localPosition = new Vector3(0f, 0f, 0f);
 		
