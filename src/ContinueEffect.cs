@@ -60,7 +60,7 @@ public class ContinueEffect : MonoBehaviour {
 		}
 	}
 
-    public void Show(int titleIndex, System.Action<int> onComplte)
+    public void Show(int titleIndex, System.Action<int> onComplete)
     {
         // Clearing send lets the continue button accept exactly one press per showing.
         send = false;
@@ -103,7 +103,7 @@ public class ContinueEffect : MonoBehaviour {
                 if (!PlayerData.instance.myInfo.tt_InGame[0])
                 {
                     this.gameObject.SetActiveRecursively(false);
-                    onComplte(1);
+                    onComplete(1);
                 }
                 else
                 {
@@ -114,7 +114,7 @@ public class ContinueEffect : MonoBehaviour {
                         // The deduction is saved before the callback runs.
                         SaveDataManager.SavePlayerInfo(PlayerData.instance.myInfo);
                         this.gameObject.SetActiveRecursively(false);
-                        onComplte(1);
+                        onComplete(1);
                     }
                     else
                     {
@@ -122,7 +122,7 @@ public class ContinueEffect : MonoBehaviour {
                         // continue presses are ignored until Show runs again.
                         DiaPackage18.gameObject.SetActiveRecursively(true);
                         this.gameObject.SetActiveRecursively(false);
-                        onComplte(3);
+                        onComplete(3);
                     }
                 }
             }
@@ -136,7 +136,7 @@ public class ContinueEffect : MonoBehaviour {
             if (pointer.evt == POINTER_INFO.INPUT_EVENT.PRESS)
             {
                 this.gameObject.SetActiveRecursively(false);
-                onComplte(2);
+                onComplete(2);
 
             }
         });

@@ -55,12 +55,12 @@ public class DiaPackageBuy18 : MonoBehaviour {
 
 	/// <summary>
 	/// Replaces the press feedback delegate: after this call, a PRESS on BtnBuy calls
-	/// onComplte(true) and no longer scales the button.
+	/// onComplete(true) and no longer scales the button.
 	/// </summary>
-	public void WaitAction(Action<bool> onComplte) {
+	public void WaitAction(Action<bool> onComplete) {
 		 BtnBuy.SetInputDelegate(delegate(ref POINTER_INFO pointer) {
 			if(pointer.evt == POINTER_INFO.INPUT_EVENT.PRESS) {
-				onComplte(true);
+				onComplete(true);
 			}
 		});
 		

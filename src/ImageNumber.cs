@@ -162,13 +162,13 @@ public class ImageNumber : MonoBehaviour {
 
         if(align == Align.Right)
         {
-            float nOffeet = conImage[str.Length - 1].transform.localPosition.x + Image.width * size / 2.0f - (conImage[0].transform.localPosition.x - Image.width * size / 2.0f);
-            gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - nOffeet, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+            float nOffset = conImage[str.Length - 1].transform.localPosition.x + Image.width * size / 2.0f - (conImage[0].transform.localPosition.x - Image.width * size / 2.0f);
+            gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - nOffset, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
         }
         else if (align == Align.Center)
         {
-            float nOffeet = conImage[str.Length - 1].transform.localPosition.x + Image.width * size / 2.0f - (conImage[0].transform.localPosition.x - Image.width * size / 2.0f);
-            gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - nOffeet / 2, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+            float nOffset = conImage[str.Length - 1].transform.localPosition.x + Image.width * size / 2.0f - (conImage[0].transform.localPosition.x - Image.width * size / 2.0f);
+            gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - nOffset / 2, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
         }
     }
 

@@ -265,10 +265,10 @@ public class ResultWindow : MonoBehaviour
         {
             for (int i = 0; i < DataManager.instance.DT_Mission_Title.Count; i++)
             {
-                Data_Mission_Title cureer = DataManager.instance.GetMission_Title(i);
-                if (cureer.NeedScore > PlayerData.instance.myInfo.bestScore)
+                Data_Mission_Title mission_Title = DataManager.instance.GetMission_Title(i);
+                if (mission_Title.NeedScore > PlayerData.instance.myInfo.bestScore)
                 {
-                    cur = cureer;
+                    cur = mission_Title;
                     nRewardTitleCount = i;
                     break;
                 }
